@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class TestBrain : MonoBehaviour {
+
+    public GameMode gameMode;
+
+    public LevelType levelType;
+
+    void Start () {
+        Debug.LogError(((int)gameMode).ToString() + ((int)levelType).ToString());
+        Debug.Log(gameMode.ToString());
+        Debug.Log(levelType.ToString());
+    }
+	
+	
+	void Update () {
+		
+	}
+}
