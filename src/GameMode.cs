@@ -1,0 +1,9 @@
+/// <summary>
+/// 游戏模式
+/// </summary>
+public enum GameMode
+{
+    Easy,
+    Normal,
+    Hard
+}
