@@ -89,7 +89,7 @@ public partial class GameHost
     {
         IEnumerable<Transform> level = EngineLoop.Roots.Select(r => r.transform);
         Transform found = null;
-        foreach (string name in path.Split('/'))
+        foreach (string name in path.Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
         {
             found = level.FirstOrDefault(t => t.name == name);
             if (found == null)

@@ -86,11 +86,13 @@ public abstract class HostTest : IDisposable
     }
 
     /// <summary>
-    /// Plays level 1 to time-up with that many right answers.
+    /// Plays level 1 to time-up with that many right answers and one wrong one, which starts the
+    /// clock.
     /// </summary>
     protected void PlayLevel1(int rightAnswers)
     {
         StartLevel(0);
+        Do("tap " + BiggerNumber(false));
         for (int i = 0; i < rightAnswers; i++)
         {
             Do("tap " + BiggerNumber(true));
