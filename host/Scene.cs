@@ -7,6 +7,7 @@ using UnityEngine.UI;
 public partial class GameHost
 {
     static readonly Color PanelColor = new Color(0.2f, 0.3f, 0.5f);
+    RectTransform prefabs;
 
     void BuildScene(EChannelType channel)
     {
@@ -21,6 +22,8 @@ public partial class GameHost
         ui.canvasTransform = canvas;
         ui.canvasScaler = canvas.gameObject.AddComponent<CanvasScaler>();
 
+        prefabs = Rect("Prefabs", null, 0, 0, 0, 0);
+        prefabs.gameObject.SetActive(false);
         LevelManager levelManager = new GameObject("LevelManager").AddComponent<LevelManager>();
         levelManager.levelTime = 60;
         BuildLevels(Rect("Levels", canvas, 0, -100, 1080, 1400), levelManager);
@@ -33,8 +36,6 @@ public partial class GameHost
         ui.statisticsUI = BuildStatisticsUI(canvas);
         ui.hudText = BuildHUDText(canvas);
 
-        RectTransform prefabs = Rect("Prefabs", null, 0, 0, 0, 0);
-        prefabs.gameObject.SetActive(false);
         Resources.prefabs[UConst.MessageTipUI_PrefabName] = BuildMessageTipUI(prefabs).gameObject;
     }
 

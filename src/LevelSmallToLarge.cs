@@ -105,9 +105,8 @@ public class LevelSmallToLarge : LevelBase
         for (int j = 0; j < itemCount; j++)
         {
             var c = numbers.Count;
-            // The upper bound excludes the last remaining index, so the largest remaining number
-            // is never picked while others are left.
-            var randomIndex = Random.Range(0, c - 1);
+            // The int upper bound is exclusive, so every remaining number can be picked.
+            var randomIndex = Random.Range(0, c);
             itemList[j].InitItem(numbers[randomIndex], this);
             numbers.RemoveAt(randomIndex);
         }

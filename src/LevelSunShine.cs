@@ -66,16 +66,16 @@ public class LevelSunShine : LevelBase
             sunShineWidthMax = 100;
         }
 
-		// A replayed level restarts the existing tween, keeping the duration it was created with,
-		// so a changed mode's move time does not apply.
+		// A replayed level rewinds the line to where it started and replaces the tween, so the
+		// mode's move time applies.
 		if(twr != null){
 			twr.Restart (true, -1);
-		}else{
-			// Init move of red line;
-			twr = redLineTsf.DOLocalMove(new Vector3(-253f, 0), redLineMoveTime);
-			twr.SetLoops (-1, LoopType.Yoyo);
-			twr.SetEase (Ease.Linear);
+			twr.Kill ();
 		}
+		// Init move of red line;
+		twr = redLineTsf.DOLocalMove(new Vector3(-253f, 0), redLineMoveTime);
+		twr.SetLoops (-1, LoopType.Yoyo);
+		twr.SetEase (Ease.Linear);
 	}
 	
 	public override void ResetLevel(){

@@ -366,9 +366,30 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>
+    /// A transform with a size; its local position is kept relative to a point anchor in the
+    /// parent's rect (anchorMin and anchorMax alike, the centre by default), as in Unity.
+    /// </summary>
     public sealed class RectTransform : Transform
     {
         public Vector2 sizeDelta;
+        public Vector2 anchorMin = new Vector2(0.5f, 0.5f);
+        public Vector2 anchorMax = new Vector2(0.5f, 0.5f);
+
+        Vector3 AnchorOffset
+        {
+            get
+            {
+                var p = parent as RectTransform;
+                return p == null ? Vector3.zero : new Vector3(((anchorMin.x + anchorMax.x) / 2 - 0.5f) * p.sizeDelta.x, ((anchorMin.y + anchorMax.y) / 2 - 0.5f) * p.sizeDelta.y);
+            }
+        }
+
+        public override Vector3 localPosition
+        {
+            get { return localPositionValue + AnchorOffset; }
+            set { localPositionValue = value - AnchorOffset; }
+        }
     }
 
     public class Behaviour : Component

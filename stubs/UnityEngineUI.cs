@@ -1,6 +1,6 @@
 // Stand-in for Unity's UI (UnityEngine.UI) and events (UnityEngine.Events): graphics that hold what
 // a player would see, buttons that call their listeners, and layout groups that place their active
-// children each frame. Nothing is drawn.
+// children each frame (GridLayoutGroup, HorizontalLayoutGroup). Nothing is drawn.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -112,6 +112,22 @@ namespace UnityEngine.UI
             {
                 int column = i % constraintCount, row = i / constraintCount;
                 cells[i].localPosition = new Vector3(-size.x / 2 + (column + 0.5f) * cellSize.x, size.y / 2 - (row + 0.5f) * cellSize.y);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Children side by side at their own widths, from the left edge of the group's rect.
+    /// </summary>
+    public class HorizontalLayoutGroup : LayoutGroup
+    {
+        internal override void Layout()
+        {
+            float x = -((RectTransform)transform).sizeDelta.x / 2;
+            foreach (RectTransform child in ActiveChildren())
+            {
+                child.localPosition = new Vector3(x + child.sizeDelta.x / 2, child.localPosition.y);
+                x += child.sizeDelta.x;
             }
         }
     }

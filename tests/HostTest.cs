@@ -69,11 +69,79 @@ public abstract class HostTest : IDisposable
     protected void StartLevel(int id)
     {
         Do("tap " + Main + "PlayBtn", "wait 0.5");
-        for (int page = 0; page < id / 4; page++)
+        int page = (int)Math.Round(-GameHost.Find(Levels + "Levels").transform.localPosition.x / 1080);
+        for (; page < id / 4; page++)
         {
             Do("tap " + Levels + "RightBtn", "wait 0.4");
         }
+        for (; page > id / 4; page--)
+        {
+            Do("tap " + Levels + "LeftBtn", "wait 0.4");
+        }
         Do(string.Format("tap {0}Levels/Page{1}/Level{2}", Levels, id / 4 + 1, id + 1), "wait 0.5");
+    }
+
+    /// <summary>
+    /// Plays the level of the type in Easy and then in Normal: the wrong answer starts the clock,
+    /// costs 2 s, shows "-2Sec" and scores nothing; the right one scores 1.
+    /// </summary>
+    protected void PlaysEasyAndNormal(LevelType type, Action right, Action wrong)
+    {
+        for (int i = 0; i < 40; i++)
+        {
+            LevelManager.Instance.UpdateLevelData(i, 0);
+        }
+        LevelBase level = GameHost.Find("Canvas/Levels/" + type).GetComponent<LevelBase>();
+        foreach (int id in new[] { (int)type, (int)type + 20 })
+        {
+            StartLevel(id);
+            Assert.Equal(id < 20 ? GameMode.Easy : GameMode.Normal, level.gameMode);
+            Assert.False(LevelManager.Instance.isPlaying);
+
+            wrong();
+            Assert.True(LevelManager.Instance.isPlaying);
+            Assert.InRange(LevelManager.Instance.curLevelTime, 57.9f, 58f);
+            Assert.Equal("-2Sec", TextAt("Canvas/HUDText/ReduceSec/Text"));
+            Assert.Equal(0, level.score);
+
+            Do("wait 0.5");
+            right();
+            Assert.Equal(1, level.score);
+            Do("wait 0.5", "tap Canvas/PlayUI/Root/MenuBtn");
+        }
+    }
+
+    /// <summary>
+    /// Runs frames until the condition holds, at most ten seconds.
+    /// </summary>
+    protected void WaitUntil(Func<bool> condition)
+    {
+        for (int i = 0; i < 1000 && !condition(); i++)
+        {
+            Do("wait 0.01");
+        }
+        Assert.True(condition());
+    }
+
+    /// <summary>
+    /// The path of an object from the root.
+    /// </summary>
+    protected static string PathOf(Component c)
+    {
+        string path = c.name;
+        for (Transform t = c.transform.parent; t != null; t = t.parent)
+        {
+            path = t.name + "/" + path;
+        }
+        return path;
+    }
+
+    /// <summary>
+    /// Of an item's two scrolling texts, the one in view.
+    /// </summary>
+    protected static string Shown(UnityEngine.UI.Text text1, UnityEngine.UI.Text text2)
+    {
+        return (Math.Abs(text1.rectTransform.localPosition.y) < 1 ? text1 : text2).text;
     }
 
     /// <summary>
