@@ -87,6 +87,210 @@ public partial class GameHost
             item.text1 = TextOf(item);
             item.text2 = Label("Text2", item.transform, 0, -100, string.Empty);
         }
+
+        BuildHand(levels, lm);
+
+        lm.levelSum = Level<LevelSum>(levels, LevelType.LevelSum);
+        lm.levelSum.targetText = Label("Target", lm.levelSum.transform, 0, 400, string.Empty);
+        lm.levelSum.sumItems = new LevelSumItem[4];
+        for (int i = 0; i < 4; i++)
+        {
+            LevelSumItem item = lm.levelSum.sumItems[i] = Item<LevelSumItem>("Sum" + (i + 1), lm.levelSum, (i % 2) * 400 - 200, 50 - (i / 2) * 300, 350, 200);
+            item.itemButton = item.GetComponent<Button>();
+            item.text1 = TextOf(item);
+            item.text2 = Label("Text2", item.transform, 0, -100, string.Empty);
+        }
+
+        lm.levelMaxDice = Level<LevelMaxDice>(levels, LevelType.LevelMaxDice);
+        lm.levelMaxDice.diceSprite = Sprites("Dice", 6);
+        lm.levelMaxDice.diceItems = new LevelMaxDiceItem[3];
+        for (int i = 0; i < 3; i++)
+        {
+            LevelMaxDiceItem item = lm.levelMaxDice.diceItems[i] = Item<LevelMaxDiceItem>("Dice" + (i + 1), lm.levelMaxDice, 0, 400 - i * 350, 900, 300);
+            item.btn = item.GetComponent<Button>();
+            item.dices = new Image[4];
+            for (int d = 0; d < 4; d++)
+            {
+                item.dices[d] = Img("Die" + (d + 1), item.transform, d * 220 - 330, 0, 180, 180, Color.white);
+            }
+        }
+
+        BuildMoveArrow(levels, lm);
+        BuildFindRepeat(levels, lm);
+        BuildToilet(levels, lm);
+        BuildShapeCount(levels, lm);
+
+        lm.levelOddCode = Level<LevelOddCode>(levels, LevelType.LevelOddCode);
+        GridLayoutGroup codes = Grid(lm.levelOddCode, 20, 200);
+        for (int i = 0; i < 20; i++)
+        {
+            LevelOddCodeItem item = codes.transform.GetChild(i).gameObject.AddComponent<LevelOddCodeItem>();
+            item.itemButton = item.GetComponent<Button>();
+            item.codeText = TextOf(item);
+        }
+
+        lm.levelSum2 = Level<LevelSum2>(levels, LevelType.LevelSum2);
+        lm.levelSum2.hightLightColor = Color.yellow;
+        lm.levelSum2.grid = Grid(lm.levelSum2, 25, 180);
+        lm.levelSum2.grid.transform.localPosition = new Vector3(0, 150);
+        for (int i = 0; i < 25; i++)
+        {
+            LevelSum2Item item = lm.levelSum2.grid.transform.GetChild(i).gameObject.AddComponent<LevelSum2Item>();
+            item.colorImage = item.GetComponent<Image>();
+            item.text1 = TextOf(item);
+            item.text2 = Label("Text2", item.transform, 0, -100, string.Empty);
+        }
+        lm.levelSum2.buttons = new LevelSum2Button[4];
+        for (int i = 0; i < 4; i++)
+        {
+            LevelSum2Button button = lm.levelSum2.buttons[i] = Item<LevelSum2Button>("Answer" + (i + 1), lm.levelSum2, i * 240 - 360, -600, 200, 150);
+            button.btn = button.GetComponent<Button>();
+            button.text1 = TextOf(button);
+            button.text2 = Label("Text2", button.transform, 0, -100, string.Empty);
+        }
+
+        lm.levelOddEmoji = Level<LevelOddEmoji>(levels, LevelType.LevelOddEmoji);
+        lm.levelOddEmoji.allSprite = Sprites("Emoji", 4);
+        lm.levelOddEmoji.grid = Grid(lm.levelOddEmoji, 25, 200);
+        for (int i = 0; i < 25; i++)
+        {
+            LevelOddEmojiItem item = lm.levelOddEmoji.grid.transform.GetChild(i).gameObject.AddComponent<LevelOddEmojiItem>();
+            item.btn = item.GetComponent<Button>();
+            item.emojiImage = item.GetComponent<Image>();
+        }
+    }
+
+    /// <summary>
+    /// The gesture shown, the prompt, and a button a gesture: 1 rock, 2 scissors, 3 paper, as
+    /// LevelHand's GetWin and GetLose pair them.
+    /// </summary>
+    void BuildHand(RectTransform levels, LevelManager lm)
+    {
+        LevelHand hand = lm.levelHand = Level<LevelHand>(levels, LevelType.LevelHand);
+        hand.targetText = Label("Target", hand.transform, 0, 500, string.Empty);
+        hand.targetImage = Img("Hand", hand.transform, 0, 200, 300, 300, Color.white);
+        string[] names = { "Rock", "Scissors", "Paper" };
+        Sprite[] sprites = new Sprite[3];
+        Button[] buttons = new Button[3];
+        for (int i = 0; i < 3; i++)
+        {
+            sprites[i] = new Sprite { name = names[i] };
+            Text text;
+            buttons[i] = Btn(names[i] + "Btn", hand.transform, i * 340 - 340, -300, 300, 300, out text);
+            text.text = names[i];
+        }
+        hand.sprite1 = sprites[0];
+        hand.sprite2 = sprites[1];
+        hand.sprite3 = sprites[2];
+        hand.btn1 = buttons[0];
+        hand.btn2 = buttons[1];
+        hand.btn3 = buttons[2];
+    }
+
+    /// <summary>
+    /// Four direction buttons and two arrows, each a row of arrow images.
+    /// </summary>
+    void BuildMoveArrow(RectTransform levels, LevelManager lm)
+    {
+        LevelMoveArrow arrows = lm.levelMoveArrow = Level<LevelMoveArrow>(levels, LevelType.LevelMoveArrow);
+        RectTransform field = Rect("Field", arrows.transform, 0, 250, 800, 800);
+        arrows.arrowTsf1 = Rect("Arrow1", field, 0, 0, 400, 400);
+        arrows.arrowTsf2 = Rect("Arrow2", field, 0, 0, 400, 400);
+        foreach (RectTransform arrow in new[] { arrows.arrowTsf1, arrows.arrowTsf2 })
+        {
+            for (int i = 0; i < 3; i++)
+            {
+                Img("Image" + (i + 1), arrow, i * 120 - 120, 0, 100, 100, Color.white);
+            }
+        }
+        arrows.buttonUp = Btn("UpBtn", arrows.transform, 0, -250, 200, 150);
+        arrows.buttonDown = Btn("DownBtn", arrows.transform, 0, -550, 200, 150);
+        arrows.buttonLeft = Btn("LeftBtn", arrows.transform, -250, -400, 200, 150);
+        arrows.buttonRight = Btn("RightBtn", arrows.transform, 250, -400, 200, 150);
+    }
+
+    /// <summary>
+    /// Nine pictures with their select marks, eight sprites and nine colours.
+    /// </summary>
+    void BuildFindRepeat(RectTransform levels, LevelManager lm)
+    {
+        LevelFindRepeat repeat = lm.levelFindRepeat = Level<LevelFindRepeat>(levels, LevelType.LevelFindRepeat);
+        repeat.sprites = Sprites("Picture", 8);
+        repeat.colorPalete = new Color[9];
+        for (int i = 0; i < 9; i++)
+        {
+            repeat.colorPalete[i] = Color.Lerp(Palette[i % Palette.Length], Color.white, i / Palette.Length * 0.5f);
+        }
+        repeat.items = new LevelFindRepeatItem[9];
+        for (int i = 0; i < 9; i++)
+        {
+            LevelFindRepeatItem item = repeat.items[i] = Item<LevelFindRepeatItem>("Picture" + (i + 1), repeat, (i % 3) * 300 - 300, 300 - (i / 3) * 300, 250, 250);
+            item.btn = item.GetComponent<Button>();
+            item.selectImage = Img("Select", item.transform, 0, 0, 270, 270, Color.green);
+            item.image = Img("Image", item.transform, 0, 0, 200, 200, Color.white);
+        }
+    }
+
+    /// <summary>
+    /// A queue of five figures, each on its node, and the man and woman buttons.
+    /// </summary>
+    void BuildToilet(RectTransform levels, LevelManager lm)
+    {
+        LevelToilet toilet = lm.levelToilet = Level<LevelToilet>(levels, LevelType.LevelToilet);
+        toilet.colorPalete = Palette;
+        toilet.manSprite = new Sprite { name = "Man" };
+        toilet.womenSprite = new Sprite { name = "Woman" };
+        toilet.tsfNode = new RectTransform[5];
+        toilet.imageItems = new Image[5];
+        for (int i = 0; i < 5; i++)
+        {
+            toilet.tsfNode[i] = Rect("Node" + (i + 1), toilet.transform, 0, i * 150 - 100, 0, 0);
+            toilet.imageItems[i] = Img("Figure", toilet.tsfNode[i], 0, 0, 100, 100, Color.white);
+        }
+        toilet.manBtn = Btn("ManBtn", toilet.transform, -300, -400, 250, 250);
+        toilet.womenBtn = Btn("WomanBtn", toilet.transform, 300, -400, 250, 250);
+    }
+
+    /// <summary>
+    /// Two groups of nine shape places, the + or - between them and four answer buttons.
+    /// </summary>
+    void BuildShapeCount(RectTransform levels, LevelManager lm)
+    {
+        LevelShapeCount shapes = lm.levelShapeCount = Level<LevelShapeCount>(levels, LevelType.LevelShapeCount);
+        shapes.colorPalette = Palette;
+        shapes.sprites = Sprites("Shape", 3);
+        shapes.leftItem = ShapeGroup("Left", shapes, -300);
+        shapes.rightItem = ShapeGroup("Right", shapes, 300);
+        shapes.addSubText = Label("Sign", shapes.transform, 0, 250, string.Empty);
+        shapes.buttons = new LevelShapeCountButton[4];
+        for (int i = 0; i < 4; i++)
+        {
+            LevelShapeCountButton button = shapes.buttons[i] = Item<LevelShapeCountButton>("Answer" + (i + 1), shapes, i * 240 - 360, -400, 200, 150);
+            button.btn = button.GetComponent<Button>();
+            button.text1 = TextOf(button);
+            button.text2 = Label("Text2", button.transform, 0, -100, string.Empty);
+        }
+    }
+
+    static LevelShapeCountItem ShapeGroup(string name, LevelShapeCount shapes, float x)
+    {
+        RectTransform group = Rect(name, shapes.transform, x, 250, 420, 420);
+        for (int i = 0; i < 9; i++)
+        {
+            LevelShapeCountSubItem sub = Rect("Shape" + (i + 1), group, (i % 3) * 140 - 140, 140 - (i / 3) * 140, 120, 120, typeof(Image), typeof(LevelShapeCountSubItem)).GetComponent<LevelShapeCountSubItem>();
+            sub.shapeImage = sub.GetComponent<Image>();
+        }
+        return group.gameObject.AddComponent<LevelShapeCountItem>();
+    }
+
+    static Sprite[] Sprites(string name, int count)
+    {
+        Sprite[] sprites = new Sprite[count];
+        for (int i = 0; i < count; i++)
+        {
+            sprites[i] = new Sprite { name = name + (i + 1) };
+        }
+        return sprites;
     }
 
     /// <summary>
@@ -119,10 +323,10 @@ public partial class GameHost
     {
         LevelHanoi hanoi = lm.levelHanoi = Level<LevelHanoi>(levels, LevelType.LevenHanoi);
         hanoi.hanoiColor = Palette;
-        hanoi.topViewSprites = new Sprite[5];
+        hanoi.topViewSprites = Sprites("TopView", 5);
         for (int n = 1; n <= 5; n++)
         {
-            hanoi.topViewSprites[n - 1] = new Sprite { name = "TopView" + n, size = new Vector2(40 + 40 * n, 40 + 40 * n) };
+            hanoi.topViewSprites[n - 1].size = new Vector2(40 + 40 * n, 40 + 40 * n);
         }
         hanoi.sideItem = HanoiRings(Rect("Side", hanoi.transform, 0, 350, 320, 300).gameObject.AddComponent<LevelHanoiItem>(), 50);
         hanoi.sideItem.viewType = ViewType.Side;

@@ -6,8 +6,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// The first ten mini-games, each played from the host in Easy and Normal with a right and a wrong
-/// answer worked out from what the scene shows.
+/// The mini-games, each played from the host in Easy and Normal with a right and a wrong answer
+/// worked out from what the scene shows.
 /// </summary>
 public class LevelTests : HostTest
 {
@@ -143,5 +143,132 @@ public class LevelTests : HostTest
         PlaysEasyAndNormal(LevelType.LevelTextColor,
             () => Tap(Lm.levelTextColor.colorItems.First(i => Shown(i.text1, i.text2) == colourName())),
             () => Tap(Lm.levelTextColor.colorItems.First(i => Shown(i.text1, i.text2) != colourName())));
+    }
+
+    /// <summary>
+    /// Deals new rounds until the round has a wrong answer to give.
+    /// </summary>
+    static void DealUntil(LevelBase level, Func<bool> hasWrong)
+    {
+        while (!hasWrong())
+        {
+            level.StartLevel();
+        }
+    }
+
+    [Fact]
+    public void HandPicksTheGestureThatWinsLosesOrDrawsAsAsked()
+    {
+        LevelHand hand = Lm.levelHand;
+        Button[] buttons = { hand.btn1, hand.btn2, hand.btn3 };
+        Func<Button> answer = () =>
+        {
+            int shown = Array.IndexOf(new[] { hand.sprite1, hand.sprite2, hand.sprite3 }, hand.targetImage.sprite) + 1;
+            int pick = hand.targetText.text == "Win" ? new[] { 0, 3, 1, 2 }[shown] : hand.targetText.text == "Lose" ? new[] { 0, 2, 3, 1 }[shown] : shown;
+            return buttons[pick - 1];
+        };
+        PlaysEasyAndNormal(LevelType.LevelHand, () => Tap(answer()), () => Tap(buttons.First(b => b != answer())));
+    }
+
+    [Fact]
+    public void SumPicksTheSplitOfTheTarget()
+    {
+        Func<LevelSumItem, bool> equal = i => Shown(i.text1, i.text2).Split('+').Sum(int.Parse) == int.Parse(Lm.levelSum.targetText.text);
+        PlaysEasyAndNormal(LevelType.LevelSum, () => Tap(Lm.levelSum.sumItems.First(equal)), () =>
+        {
+            DealUntil(Lm.levelSum, () => !Lm.levelSum.sumItems.All(equal));
+            Tap(Lm.levelSum.sumItems.First(i => !equal(i)));
+        });
+    }
+
+    [Fact]
+    public void MaxDicePicksTheGroupWithTheHighestTotal()
+    {
+        LevelMaxDiceItem[] dice = Lm.levelMaxDice.diceItems;
+        PlaysEasyAndNormal(LevelType.LevelMaxDice, () => Tap(dice.OrderBy(d => d.sum).Last()), () =>
+        {
+            DealUntil(Lm.levelMaxDice, () => dice.Min(d => d.sum) < dice.Max(d => d.sum));
+            Tap(dice.OrderBy(d => d.sum).First());
+        });
+    }
+
+    [Fact]
+    public void MoveArrowPicksTheWayTheArrowsPoint()
+    {
+        LevelMoveArrow arrows = Lm.levelMoveArrow;
+        Button[] byAngle = { arrows.buttonUp, arrows.buttonLeft, arrows.buttonDown, arrows.buttonRight };
+        Func<Button> answer = () => byAngle[((int)Math.Round(arrows.arrowTsf1.GetChild(0).localEulerAngles.z / 90) + 4) % 4];
+        PlaysEasyAndNormal(LevelType.LevelMoveArrow, () => Tap(answer()), () => Tap(byAngle.First(b => b != answer())));
+    }
+
+    [Fact]
+    public void FindRepeatTakesTwoTapsOnTheTwoSamePictures()
+    {
+        LevelFindRepeatItem[] items = Lm.levelFindRepeat.items;
+        PlaysEasyAndNormal(LevelType.LevelFindRepeat, () =>
+        {
+            LevelFindRepeatItem first = items.First(i => items.Count(o => o.curSprite == i.curSprite) == 2);
+            Tap(first);
+            Tap(items.Last(i => i.curSprite == first.curSprite));
+        }, () =>
+        {
+            Tap(items[0]);
+            Tap(items.First(i => i.curSprite != items[0].curSprite));
+            Assert.DoesNotContain(items, i => i.selectImage.enabled);
+        });
+    }
+
+    [Fact]
+    public void ToiletSendsTheFrontFigureToItsButtonAndTheButtonsWait()
+    {
+        LevelToilet toilet = Lm.levelToilet;
+        Func<bool, Button> pick = right =>
+        {
+            Image front = toilet.imageItems.Single(i => i.rectTransform.position == toilet.tsfNode[0].position);
+            return (front.sprite == toilet.manSprite) == right ? toilet.manBtn : toilet.womenBtn;
+        };
+        PlaysEasyAndNormal(LevelType.LevelToilet, () =>
+        {
+            Tap(pick(true));
+            Assert.False(toilet.manBtn.enabled || toilet.womenBtn.enabled);
+        }, () => Tap(pick(false)));
+    }
+
+    [Fact]
+    public void ShapeCountPicksTheLeftCountPlusOrMinusTheRight()
+    {
+        LevelShapeCount shapes = Lm.levelShapeCount;
+        Func<LevelShapeCountItem, int> count = group => group.GetComponentsInChildren<LevelShapeCountSubItem>().Count(s => s.IsShow());
+        Func<string> result = () => (count(shapes.leftItem) + (shapes.addSubText.text == "+" ? 1 : -1) * count(shapes.rightItem)).ToString();
+        PlaysEasyAndNormal(LevelType.LevelShapeCount,
+            () => Tap(shapes.buttons.First(b => Shown(b.text1, b.text2) == result())),
+            () => Tap(shapes.buttons.First(b => Shown(b.text1, b.text2) != result())));
+    }
+
+    [Fact]
+    public void OddCodePicksTheCodeWithALookAlikeLetter()
+    {
+        Func<bool, LevelOddCodeItem> pick = odd => Lm.levelOddCode.GetComponentsInChildren<LevelOddCodeItem>().First(i => (i.codeText.text.Distinct().Count() > 1) == odd);
+        PlaysEasyAndNormal(LevelType.LevelOddCode, () => Tap(pick(true)), () => Tap(pick(false)));
+    }
+
+    [Fact]
+    public void Sum2PicksTheSumOfTheHighlightedCells()
+    {
+        Func<string> sum = () => Lm.levelSum2.GetComponentsInChildren<LevelSum2Item>().Where(c => c.colorImage.color == Lm.levelSum2.hightLightColor).Sum(c => c.curNumber).ToString();
+        PlaysEasyAndNormal(LevelType.LevelSum2,
+            () => Tap(Lm.levelSum2.buttons.First(b => Shown(b.text1, b.text2) == sum())),
+            () => Tap(Lm.levelSum2.buttons.First(b => Shown(b.text1, b.text2) != sum())));
+    }
+
+    [Fact]
+    public void OddEmojiPicksTheOneDifferentPicture()
+    {
+        Func<bool, LevelOddEmojiItem> pick = odd =>
+        {
+            var tiles = Lm.levelOddEmoji.GetComponentsInChildren<LevelOddEmojiItem>();
+            return tiles.First(t => (tiles.Count(o => o.emojiImage.sprite == t.emojiImage.sprite) == 1) == odd);
+        };
+        PlaysEasyAndNormal(LevelType.LevelOddEmoji, () => Tap(pick(true)), () => Tap(pick(false)));
     }
 }

@@ -126,6 +126,10 @@ public class MenuFlowTests : HostTest
         Assert.True(Active(Result + "NextBtn") && !Active(Result + "SkipBtn"));
         Assert.Equal(1, PlayerPrefs.GetInt("star_level0"));
         Assert.True(LevelManager.Instance.IsLevelOpen(1));
+
+        Do("tap " + Result + "NextBtn", "wait 0.5");
+        Assert.Equal("Level 2", TextAt(Play + "Level"));
+        Assert.Equal("Tap the biggest value", TextAt(Play + "Target"));
     }
 
     [Fact]
