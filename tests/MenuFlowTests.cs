@@ -77,6 +77,44 @@ public class MenuFlowTests : HostTest
 
         Do("tap " + Levels + "BackBtn");
         Assert.True(Active(Main) && !Active(Levels));
+
+        for (int i = 0; i < 8; i++)
+        {
+            LevelManager.Instance.UpdateLevelData(i, 3);
+        }
+        Do("tap " + Main + "PlayBtn", "wait 0.5");
+        Assert.Equal(-2160, GameHost.Find(Levels + "Levels").transform.localPosition.x, 1);
+        Assert.Equal("24/120", TextAt(Levels + "TotalStar/Text"));
+        Assert.True(Active(Levels + "Levels/Page2/Level8/Stars/Star3") && !Active(Levels + "Levels/Page3/Level9/Stars/Star1"));
+        Assert.False(Active(Levels + "Levels/Page3/Level9/Lock") || !Active(Levels + "Levels/Page3/Level10/Lock"));
+    }
+
+    [Fact]
+    public void ProgressBarAndStarMarksFollowTheScore()
+    {
+        StartLevel(0);
+        Image bar = GameHost.Find("Canvas/TimeAndProgress/Progress/Bar").GetComponent<Image>();
+        Transform marks = GameHost.Find("Canvas/TimeAndProgress/Progress").transform;
+        Assert.Equal(470, marks.localPosition.x, 1);
+        Assert.Equal(1, bar.fillAmount);
+
+        string log = string.Empty;
+        for (int i = 0; i < 10; i++)
+        {
+            log += Do("tap " + BiggerNumber(true));
+        }
+        Do("wait 0.4");
+        Assert.Contains("[sound] Audio_star", log);
+        Assert.Equal(0.5f, bar.fillAmount, 3);
+        Assert.Equal(416, marks.localPosition.x, 1);
+
+        for (int i = 0; i < 5; i++)
+        {
+            Do("tap " + BiggerNumber(true));
+        }
+        Do("wait 0.4");
+        Assert.Equal(1 / 3f, bar.fillAmount, 3);
+        Assert.Equal(372, marks.localPosition.x, 1);
     }
 
     [Fact]
