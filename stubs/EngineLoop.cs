@@ -43,13 +43,11 @@ namespace UnityEngine
             coroutines.Clear();
             DG.Tweening.Tweener.all.Clear();
             now = 0;
-            Time.time = 0;
         }
 
         public static void Frame()
         {
             now += Step;
-            Time.time = (float)now;
             Time.deltaTime = Step;
             List<MonoBehaviour> behaviours = roots.ToList().SelectMany(r => r.GetComponentsInChildren<MonoBehaviour>()).ToList();
             foreach (MonoBehaviour b in behaviours.Where(b => !b.started && Runs(b)))

@@ -10,7 +10,6 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time;
         public static float deltaTime;
     }
 

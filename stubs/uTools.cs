@@ -29,7 +29,7 @@ namespace uTools
             {
                 return;
             }
-            factor = Mathf01(factor + direction * Time.deltaTime / duration);
+            factor = Clamp01(factor + direction * Time.deltaTime / duration);
             transform.localPosition = Vector3.Lerp(from, to, factor);
             if (factor == 0 || factor == 1)
             {
@@ -37,7 +37,7 @@ namespace uTools
             }
         }
 
-        static float Mathf01(float value)
+        static float Clamp01(float value)
         {
             return value < 0 ? 0 : value > 1 ? 1 : value;
         }
