@@ -103,7 +103,7 @@ public partial class GameHost
 
     /// <summary>
     /// What a player would see under the path: each active object with its text, image, button,
-    /// position and size.
+    /// position, size and turn.
     /// </summary>
     public string Show(string path)
     {
@@ -145,6 +145,10 @@ public partial class GameHost
         if (rect != null)
         {
             screen.AppendFormat(" at {0} size {1}", Round(rect.position), Round(rect.sizeDelta));
+        }
+        if (go.transform.localEulerAngles.z != 0)
+        {
+            screen.AppendFormat(CultureInfo.InvariantCulture, " turn {0:0.#}", go.transform.localEulerAngles.z);
         }
         screen.Append('\n');
         for (int i = 0; i < go.transform.childCount; i++)

@@ -1,6 +1,8 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -19,6 +21,15 @@ public class LevelTests : HostTest
     void Tap(Component c)
     {
         Do("tap " + PathOf(c));
+    }
+
+    /// <summary>
+    /// The turn that show prints on the object's own line; 0 where it prints none.
+    /// </summary>
+    float TurnShown(Component c)
+    {
+        Match turn = Regex.Match(Show(PathOf(c)).Split('\n')[0], " turn (-?[0-9.]+)");
+        return turn.Success ? float.Parse(turn.Groups[1].Value, CultureInfo.InvariantCulture) : 0;
     }
 
     [Fact]
@@ -116,8 +127,8 @@ public class LevelTests : HostTest
     {
         Func<string> shown = () =>
         {
-            int minute = (int)Math.Round(-Lm.levelColock.minuteTsf.localEulerAngles.z / 6);
-            int hour = (int)Math.Round((-Lm.levelColock.hourTsf.localEulerAngles.z - minute * 0.5f) / 30);
+            int minute = (int)Math.Round(-TurnShown(Lm.levelColock.minuteTsf) / 6);
+            int hour = (int)Math.Round((-TurnShown(Lm.levelColock.hourTsf) - minute * 0.5f) / 30);
             return string.Format("{0:00}:{1:00}", hour, minute);
         };
         PlaysEasyAndNormal(LevelType.LevelColock,
@@ -197,7 +208,7 @@ public class LevelTests : HostTest
     {
         LevelMoveArrow arrows = Lm.levelMoveArrow;
         Button[] byAngle = { arrows.buttonUp, arrows.buttonLeft, arrows.buttonDown, arrows.buttonRight };
-        Func<Button> answer = () => byAngle[((int)Math.Round(arrows.arrowTsf1.GetChild(0).localEulerAngles.z / 90) + 4) % 4];
+        Func<Button> answer = () => byAngle[((int)Math.Round(TurnShown(arrows.arrowTsf1.GetChild(0)) / 90) + 4) % 4];
         PlaysEasyAndNormal(LevelType.LevelMoveArrow, () => Tap(answer()), () => Tap(byAngle.First(b => b != answer())));
     }
 
