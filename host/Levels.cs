@@ -340,11 +340,15 @@ public partial class GameHost
         }
     }
 
+    /// <summary>
+    /// Ring images "1" to "5", each step above the one before: "1" takes the last size of a list,
+    /// the bottom ring.
+    /// </summary>
     static LevelHanoiItem HanoiRings(LevelHanoiItem item, float step)
     {
         for (int n = 1; n <= 5; n++)
         {
-            Img(n.ToString(), item.transform, 0, 150 - n * step, 0, 0, Color.white);
+            Img(n.ToString(), item.transform, 0, (n - 3) * step, 0, 0, Color.white);
         }
         return item;
     }
