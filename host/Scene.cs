@@ -63,7 +63,7 @@ public partial class GameHost
         Transform root = levelUI.uiRoot.transform;
         levelUI.titleText = Label("Title", root, 0, 800, string.Empty);
         levelUI.backBtn = Btn("BackBtn", root, -440, 800, 150, 100);
-        levelUI.totalStarTsf = Rect("TotalStar", root, -700, 650, 200, 80);
+        levelUI.totalStarTsf = Rect("TotalStar", root, -640, 650, 200, 80);
         levelUI.totalStarText = Label("Text", levelUI.totalStarTsf, 0, 0, string.Empty);
         levelUI.levelRootTransform = Rect("Levels", root, 0, 0, 1080, 1200);
         levelUI.gridLayout = levelUI.levelRootTransform.gameObject.AddComponent<GridLayoutGroup>();
@@ -125,7 +125,7 @@ public partial class GameHost
         tp.timeTsf = Rect("Time", tp.transform, -630, 600, 180, 100);
         tp.timeBg = tp.timeTsf.gameObject.AddComponent<Image>();
         tp.timeText = Label("Text", tp.timeTsf, 0, 0, string.Empty);
-        tp.progressTsf = Rect("Progress", tp.transform, 610, 600, 420, 100);
+        tp.progressTsf = Rect("Progress", tp.transform, 470, 600, 420, 100);
         tp.progressText = Label("Text", tp.progressTsf, 0, 30, string.Empty);
         tp.progressBar = Img("Bar", tp.progressTsf, 0, -20, 400, 30, Color.black);
         for (int s = 0; s < 3; s++)
