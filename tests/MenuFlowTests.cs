@@ -95,7 +95,7 @@ public class MenuFlowTests : HostTest
         StartLevel(0);
         Image bar = GameHost.Find("Canvas/TimeAndProgress/Progress/Bar").GetComponent<Image>();
         Transform marks = GameHost.Find("Canvas/TimeAndProgress/Progress").transform;
-        Assert.Equal(470, marks.localPosition.x, 1);
+        Assert.Equal(330, marks.localPosition.x, 1);
         Assert.Equal(1, bar.fillAmount);
 
         string log = string.Empty;
@@ -106,7 +106,7 @@ public class MenuFlowTests : HostTest
         Do("wait 0.4");
         Assert.Contains("[sound] Audio_star", log);
         Assert.Equal(0.5f, bar.fillAmount, 3);
-        Assert.Equal(416, marks.localPosition.x, 1);
+        Assert.Equal(276, marks.localPosition.x, 1);
 
         for (int i = 0; i < 5; i++)
         {
@@ -114,7 +114,7 @@ public class MenuFlowTests : HostTest
         }
         Do("wait 0.4");
         Assert.Equal(1 / 3f, bar.fillAmount, 3);
-        Assert.Equal(372, marks.localPosition.x, 1);
+        Assert.Equal(232, marks.localPosition.x, 1);
     }
 
     [Fact]
