@@ -79,16 +79,16 @@ public class LevelColock : LevelBase
                 {
                     hour = RandomHour();
                     minut = RandomMinute();
-                    if (!Singleton<LevelManager>.Instance.isPlaying)
-                    {
-                        items[i].Init(hour, minut, this);
-                    }
-                    else
-                    {
-                        items[i].UpdateItem(hour, minut);
-                    }
                 }
                 while (hour == curHour && minut == curMinute);
+                if (!Singleton<LevelManager>.Instance.isPlaying)
+                {
+                    items[i].Init(hour, minut, this);
+                }
+                else
+                {
+                    items[i].UpdateItem(hour, minut);
+                }
             }
         }
     }

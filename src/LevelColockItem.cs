@@ -62,6 +62,10 @@ public class LevelColockItem : MonoBehaviour
         hour = _hour;
         minute = _minute;
 
+        // A slide still running is finished first, so its swap happens before the next text is
+        // written.
+        curText.rectTransform.DOKill(true);
+        nextText.rectTransform.DOKill(true);
         nextText.text = TimeStr(hour, minute);
         // The current text slides up and out while the next one slides into the centre. The
         // onComplete swaps their roles.
@@ -69,8 +73,6 @@ public class LevelColockItem : MonoBehaviour
         Tweener twr = nextText.rectTransform.DOLocalMove(new Vector3(0, 0), 0.3f);
         twr.onComplete = () =>
         {
-            // The swap happens only after the tween, so if UpdateItem runs again within 0.3s it
-            // writes into the text that is still moving.
             Text tempTxt = curText;
             curText = nextText;
             nextText = tempTxt;

@@ -41,11 +41,13 @@ public class LevelShapeCountButton : MonoBehaviour{
 			nextText = text2;
 			curText.text = number.ToString ();
 		} else {
+			// A slide still running is finished first, so its swap happens before the next number
+			// is written.
+			curText.rectTransform.DOKill (true);
+			nextText.rectTransform.DOKill (true);
 			nextText.text = number.ToString ();
 			curText.rectTransform.DOLocalMove (new Vector3 (0, 100), 0.3f);
 			Tweener twr = nextText.rectTransform.DOLocalMove (new Vector3 (0, 0), 0.3f);
-			// Swapping the text roles only when the tween ends means a second Init within 0.3
-			// seconds writes into the text still moving in.
 			twr.onComplete = delegate() {
 				Text c = curText;
 				curText = nextText;

@@ -60,13 +60,15 @@ public class LevelTextColorItem : MonoBehaviour
         }
         else
         {
+            // A slide still running is finished first, so its swap happens before the next word
+            // is written.
+            curText.rectTransform.DOKill(true);
+            nextText.rectTransform.DOKill(true);
             nextText.text = _colorStr;
             nextText.color = showColor;
 
             curText.rectTransform.DOLocalMove(new Vector3(0.0f, 100.0f), TimeData.secTween03);
             Tweener tweener =  nextText.rectTransform.DOLocalMove(new Vector3(0.0f, 0.0f), TimeData.secTween03);
-            // The swap waits for the tween, so an Init arriving before it completes writes into
-            // the text still moving in.
             tweener.onComplete = delegate ()
             {
                 Text temp = curText;

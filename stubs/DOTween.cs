@@ -27,7 +27,7 @@ namespace DG.Tweening
         internal static readonly List<Tweener> all = new List<Tweener>();
 
         public TweenCallback onComplete;
-        readonly UnityEngine.Object target;
+        internal readonly UnityEngine.Object target;
         readonly Func<Action<float>> begin;
         readonly float duration;
         Action<float> apply;
@@ -171,6 +171,18 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
+        /// <summary>
+        /// Kills the tweens of the target, completing them first (their onComplete included) when
+        /// asked.
+        /// </summary>
+        public static void DOKill(this Component target, bool complete = false)
+        {
+            foreach (Tweener t in Tweener.all.Where(w => w.target == target).ToList())
+            {
+                t.Kill(complete);
+            }
+        }
+
         public static Tweener DOLocalMove(this Transform t, Vector3 to, float duration)
         {
             return Tweener.To(t, () => t.localPosition, v => t.localPosition = v, to, duration);

@@ -18,7 +18,7 @@ namespace UnityEngine
             public double due;
         }
 
-        public const float Step = 0.01f;
+        public static float Step = 0.01f;
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
