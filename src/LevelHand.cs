@@ -95,13 +95,11 @@ public class LevelHand : LevelBase
             // lose (2), never draw.
             rightType=Random.Range(1,3);
         }
-        else if(gameMode==GameMode.Normal)
+        else if(gameMode==GameMode.Normal||gameMode==GameMode.Hard)
         {
             rightType=Random.Range(1,4);
         }
         
-        // In Hard neither branch above runs, so rightType keeps its previous value and the prompt
-        // type repeats.
         if(rightType==1)
         {
             targetText.text=Singleton<Localization>.Instance.GetString("win");

@@ -15,7 +15,6 @@ public class LevelOddCode : LevelBase
     public override void InitLevel(GameMode _gameMode)
     {
         base.InitLevel(_gameMode);
-        // Hard leaves totalCount at whatever the previous mode set.
         if (gameMode == GameMode.Easy)
         {
             totalCount = 16;
@@ -26,7 +25,7 @@ public class LevelOddCode : LevelBase
         }
         else if (gameMode == GameMode.Hard)
         {
-
+            totalCount = 25;
         }
         // Runs after totalCount is set, since it decides how many tiles are active.
         InitItem();

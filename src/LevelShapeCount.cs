@@ -41,7 +41,6 @@ public class LevelShapeCount : LevelBase {
 	public override void InitLevel(GameMode _gameMode){
 		base.InitLevel (_gameMode);
 
-        // Hard sets nothing, so it keeps the zero counts from the field initialisers.
         if (gameMode == GameMode.Easy){
 			minCount = 3;
 			maxCount = 8;
@@ -49,6 +48,8 @@ public class LevelShapeCount : LevelBase {
 			minCount = 5;
 			maxCount = 10;
 		}else if(gameMode == GameMode.Hard){
+			minCount = 7;
+			maxCount = 10;
         }
 	}
 	
