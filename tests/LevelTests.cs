@@ -32,6 +32,30 @@ public class LevelTests : HostTest
         return turn.Success ? float.Parse(turn.Groups[1].Value, CultureInfo.InvariantCulture) : 0;
     }
 
+    /// <summary>
+    /// Of an item's two scrolling texts, the one sliding in from below.
+    /// </summary>
+    static string Incoming(Text text1, Text text2)
+    {
+        return (text1.rectTransform.localPosition.y < text2.rectTransform.localPosition.y ? text1 : text2).text;
+    }
+
+    /// <summary>
+    /// Gives the right answer, and the next one while the texts still slide: once they stop, each
+    /// text is in view or waits 100 below, and the right answer can be picked from what is in view.
+    /// </summary>
+    void RightTwiceWithinASlide(LevelBase level, Action right, Action rightWhileSliding, Text[] texts)
+    {
+        StartLevel((int)level.levelType);
+        right();
+        Do("wait 0.2");
+        rightWhileSliding();
+        Do("wait 0.5");
+        Assert.All(texts, t => Assert.Contains(Math.Round(t.rectTransform.localPosition.y), new double[] { 0, -100 }));
+        right();
+        Assert.Equal(3, level.score);
+    }
+
     [Fact]
     public void BiggerNumber2PicksTheLargestValue()
     {
@@ -134,6 +158,9 @@ public class LevelTests : HostTest
         PlaysEasyAndNormal(LevelType.LevelColock,
             () => Tap(Lm.levelColock.items.First(i => Shown(i.text1, i.text2) == shown())),
             () => Tap(Lm.levelColock.items.First(i => Shown(i.text1, i.text2) != shown())));
+        RightTwiceWithinASlide(Lm.levelColock, () => Tap(Lm.levelColock.items.First(i => Shown(i.text1, i.text2) == shown())),
+            () => Tap(Lm.levelColock.items.First(i => Incoming(i.text1, i.text2) == shown())),
+            Lm.levelColock.items.SelectMany(i => new[] { i.text1, i.text2 }).ToArray());
     }
 
     [Fact]
@@ -154,6 +181,9 @@ public class LevelTests : HostTest
         PlaysEasyAndNormal(LevelType.LevelTextColor,
             () => Tap(Lm.levelTextColor.colorItems.First(i => Shown(i.text1, i.text2) == colourName())),
             () => Tap(Lm.levelTextColor.colorItems.First(i => Shown(i.text1, i.text2) != colourName())));
+        RightTwiceWithinASlide(Lm.levelTextColor, () => Tap(Lm.levelTextColor.colorItems.First(i => Shown(i.text1, i.text2) == colourName())),
+            () => Tap(Lm.levelTextColor.colorItems.First(i => Incoming(i.text1, i.text2) == colourName())),
+            Lm.levelTextColor.colorItems.SelectMany(i => new[] { i.text1, i.text2 }).ToArray());
     }
 
     /// <summary>
@@ -179,6 +209,13 @@ public class LevelTests : HostTest
             return buttons[pick - 1];
         };
         PlaysEasyAndNormal(LevelType.LevelHand, () => Tap(answer()), () => Tap(buttons.First(b => b != answer())));
+
+        Lm.StartLevel(10, GameMode.Hard, LevelType.LevelHand);
+        Assert.Equal(3, Enumerable.Range(0, 30).Select(_ =>
+        {
+            hand.StartLevel();
+            return hand.targetText.text;
+        }).Distinct().Count());
     }
 
     [Fact]
@@ -254,6 +291,12 @@ public class LevelTests : HostTest
         PlaysEasyAndNormal(LevelType.LevelShapeCount,
             () => Tap(shapes.buttons.First(b => Shown(b.text1, b.text2) == result())),
             () => Tap(shapes.buttons.First(b => Shown(b.text1, b.text2) != result())));
+        RightTwiceWithinASlide(shapes, () => Tap(shapes.buttons.First(b => Shown(b.text1, b.text2) == result())),
+            () => Tap(shapes.buttons.First(b => Incoming(b.text1, b.text2) == result())),
+            shapes.buttons.SelectMany(b => new[] { b.text1, b.text2 }).ToArray());
+
+        Lm.StartLevel(16, GameMode.Hard, LevelType.LevelShapeCount);
+        Assert.InRange(count(shapes.leftItem), 7, 9);
     }
 
     [Fact]
