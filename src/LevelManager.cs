@@ -509,8 +509,8 @@ public class LevelManager : Singleton<LevelManager>
             isPlaying = true;
         }
 
-        // Each tick takes 0.01 s from the limit, so 60 seconds of levelTime is 6000 ticks.
-        curLevelTime -= 0.01f;
+        // Each tick takes the frame's time from the limit, as a tick runs once a frame.
+        curLevelTime -= Time.deltaTime;
 		// The value is clamped to exactly 0 so the equality check below can fire even when the
 		// subtraction or ReduceSec overshoots.
 		if (curLevelTime < 0)
