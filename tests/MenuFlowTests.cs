@@ -142,6 +142,19 @@ public class MenuFlowTests : HostTest
         Assert.Equal("-2Sec", TextAt("Canvas/HUDText/ReduceSec/Text"));
         Assert.True(Active(wrong + "/Error"));
         Assert.Equal(1, LevelManager.Instance.levelBiggerNumber.score);
+
+        // At Unity's usual 60 frames a second a second of play takes a second from the clock.
+        time = LevelManager.Instance.curLevelTime;
+        EngineLoop.Step = 1 / 60f;
+        try
+        {
+            Do("wait 1");
+        }
+        finally
+        {
+            EngineLoop.Step = 0.01f;
+        }
+        Assert.InRange(LevelManager.Instance.curLevelTime, time - 1.02f, time - 0.98f);
     }
 
     [Fact]
@@ -180,6 +193,17 @@ public class MenuFlowTests : HostTest
             .First(k => Localization.Instance.GetString(k) == TextAt(Result + "TimeUp/Quote")));
         Assert.True(Active(Result + "SkipBtn") && !Active(Result + "NextBtn") && !Active(Result + "Complete"));
         Assert.False(LevelManager.Instance.IsLevelOpen(1));
+
+        // The last level has no next level to skip to.
+        for (int i = 0; i < 39; i++)
+        {
+            LevelManager.Instance.UpdateLevelData(i, 0);
+        }
+        Do("tap " + Result + "MainBtn");
+        StartLevel(39);
+        Do("tap Canvas/Levels/LevelOddEmoji/Grid/Tile1", "wait 61");
+        Assert.Equal("Time Up!", TextAt(Result + "Result"));
+        Assert.False(Active(Result + "SkipBtn"));
     }
 
     [Fact]
