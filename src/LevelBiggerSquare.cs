@@ -107,9 +107,10 @@ public class LevelBiggerSquare : LevelBase
                 count = colorList.Count;
             }
 
-            // maxSize shrinks linearly as curLevelTime falls. For example, if the range is 100 and
-            // half the time remains, maxSize is 50. Half the time it is reset to startMaxSize.
-            float maxSize = (float)(startMaxSize - startMinSize) * (Singleton<LevelManager>.Instance.levelTime - Singleton<LevelManager>.Instance.curLevelTime) / Singleton<LevelManager>.Instance.levelTime;
+            // maxSize grows linearly from startMinSize as curLevelTime falls. For example, if the
+            // range is 100 and half the time remains, maxSize is startMinSize + 50. Half the time it
+            // is reset to startMaxSize.
+            float maxSize = startMinSize + (float)(startMaxSize - startMinSize) * (Singleton<LevelManager>.Instance.levelTime - Singleton<LevelManager>.Instance.curLevelTime) / Singleton<LevelManager>.Instance.levelTime;
             if (Random.value > 0.5f)
             {
                 maxSize = (float)startMaxSize;

@@ -99,7 +99,7 @@ public class LevelUI : BasePanelUI
 
     public override void Hide()
     {
-        totalStarTsf.DOMove(totalStarStartPos, TimeData.secTween03);
+        totalStarTsf.DOLocalMove(totalStarStartPos, TimeData.secTween03);
         base.Hide();
     }
 

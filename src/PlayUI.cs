@@ -45,7 +45,7 @@ public class PlayUI : BasePanelUI
     public void HideTimeUp()
     {
         timeUpBg.transform.localScale = Vector3.one;
-        Tweener tween = timeUpBg.DOScale(1.0f, TimeData.secTween03);
+        Tweener tween = timeUpBg.DOScale(0.0f, TimeData.secTween03);
         tween.onComplete = delegate ()
         {
             timeUpRoot.SetActive(false);

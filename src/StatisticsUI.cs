@@ -43,7 +43,7 @@ public class StatisticsUI : MonoBehaviour
             {
                 if (i < scoreItems.Length)
                 {
-                    scoreItems[i].Init(false, ls.levelScoreDataSocre[i].score, ls.levelScoreDataSocre[i].year, ls.levelScoreDataSocre[i].month, ls.levelScoreDataSocre[i].day, 1f * ls.levelScoreDataSocre[i].score / (1f * hightScore));
+                    scoreItems[i].Init(false, ls.levelScoreDataSocre[i].score, ls.levelScoreDataSocre[i].year, ls.levelScoreDataSocre[i].month, ls.levelScoreDataSocre[i].day, hightScore > 0 ? 1f * ls.levelScoreDataSocre[i].score / (1f * hightScore) : 0f);
                 }
             }
         }
