@@ -36,7 +36,6 @@ public class LevelMaxDice : LevelBase
     public override void InitLevel(GameMode _gameMode)
     {
         base.InitLevel(_gameMode);
-        // Hard sets no sizes, so it keeps whatever counts the previous mode left.
         if (gameMode == GameMode.Easy)
         {
             minDiceCount = 1;
@@ -49,6 +48,8 @@ public class LevelMaxDice : LevelBase
         }
         else if (gameMode == GameMode.Hard)
         {
+            minDiceCount = 3;
+            maxDiceCount = 4;
         }
     }
     /// <summary>

@@ -20,8 +20,6 @@ public class LevelSum : LevelBase
     {
         base.InitLevel(_gameMode);
 
-        // Hard sets nothing, so it keeps the field defaults of 8 to 20 with wrong offsets 10 to
-        // 19.
         if (gameMode == GameMode.Easy)
         {
             minSum = 8;
@@ -38,6 +36,10 @@ public class LevelSum : LevelBase
         }
         else if (gameMode == GameMode.Hard)
         {
+            minSum = 22;
+            maxSum = 70;
+            minWrongOffset = -3;
+            maxWrongOffset = 3;
         }
     }
 
