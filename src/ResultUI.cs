@@ -92,7 +92,7 @@ public class ResultUI : BasePanelUI
             quotesText.text = Singleton<Localization>.Instance.GetString(string.Format("result_timeup_tip_{0}", index));
             Singleton<UmengSDK>.Instance.FailLevel(level.ToString());
         }
-        skipBtn.gameObject.SetActive(star < 1 && Singleton<LevelManager>.Instance.curLevel + 1 < UConst.Level_Count);
+        skipBtn.gameObject.SetActive(star < 1 && level + 1 < UConst.Level_Count);
 
         if (Singleton<Main>.Instance.channelType == EChannelType.Inland || Singleton<Main>.Instance.channelType == EChannelType.GooglePlay || Singleton<Main>.Instance.channelType == EChannelType.Game4399)
         {
