@@ -82,15 +82,23 @@ public abstract class HostTest : IDisposable
     }
 
     /// <summary>
-    /// Plays the level of the type in Easy and then in Normal: the wrong answer starts the clock,
-    /// costs 2 s, shows "-2Sec" and scores nothing; the right one scores 1.
+    /// Records every level as played, so that each one is open.
     /// </summary>
-    protected void PlaysEasyAndNormal(LevelType type, Action right, Action wrong)
+    protected static void OpenAllLevels()
     {
         for (int i = 0; i < 40; i++)
         {
             LevelManager.Instance.UpdateLevelData(i, 0);
         }
+    }
+
+    /// <summary>
+    /// Plays the level of the type in Easy and then in Normal: the wrong answer starts the clock,
+    /// costs 2 s, shows "-2Sec" and scores nothing; the right one scores 1.
+    /// </summary>
+    protected void PlaysEasyAndNormal(LevelType type, Action right, Action wrong)
+    {
+        OpenAllLevels();
         LevelBase level = GameHost.Find("Canvas/Levels/" + type).GetComponent<LevelBase>();
         foreach (int id in new[] { (int)type, (int)type + 20 })
         {

@@ -76,10 +76,7 @@ public class LevelTests : HostTest
     [Fact]
     public void SunShineSweepsAtTheMoveTimeOfTheModePlayed()
     {
-        for (int i = 0; i < 40; i++)
-        {
-            Lm.UpdateLevelData(i, 0);
-        }
+        OpenAllLevels();
         StartLevel(2);
         Assert.InRange(Lm.levelSunshine.redLineTsf.localPosition.x, 70, 98);
         Do("tap Canvas/PlayUI/Root/MenuBtn");
@@ -155,10 +152,10 @@ public class LevelTests : HostTest
             int hour = (int)Math.Round((-TurnShown(Lm.levelColock.hourTsf) - minute * 0.5f) / 30);
             return string.Format("{0:00}:{1:00}", hour, minute);
         };
-        PlaysEasyAndNormal(LevelType.LevelColock,
-            () => Tap(Lm.levelColock.items.First(i => Shown(i.text1, i.text2) == shown())),
+        Action right = () => Tap(Lm.levelColock.items.First(i => Shown(i.text1, i.text2) == shown()));
+        PlaysEasyAndNormal(LevelType.LevelColock, right,
             () => Tap(Lm.levelColock.items.First(i => Shown(i.text1, i.text2) != shown())));
-        RightTwiceWithinASlide(Lm.levelColock, () => Tap(Lm.levelColock.items.First(i => Shown(i.text1, i.text2) == shown())),
+        RightTwiceWithinASlide(Lm.levelColock, right,
             () => Tap(Lm.levelColock.items.First(i => Incoming(i.text1, i.text2) == shown())),
             Lm.levelColock.items.SelectMany(i => new[] { i.text1, i.text2 }).ToArray());
     }
@@ -178,10 +175,10 @@ public class LevelTests : HostTest
     public void TextColorPicksTheWordNamingTheColourOfTheText()
     {
         Func<string> colourName = () => new[] { "Red", "Yellow", "Blue", "Green" }[Array.IndexOf(new[] { Color.red, Color.yellow, Color.blue, Color.green }, Lm.levelTextColor.colorText.color)];
-        PlaysEasyAndNormal(LevelType.LevelTextColor,
-            () => Tap(Lm.levelTextColor.colorItems.First(i => Shown(i.text1, i.text2) == colourName())),
+        Action right = () => Tap(Lm.levelTextColor.colorItems.First(i => Shown(i.text1, i.text2) == colourName()));
+        PlaysEasyAndNormal(LevelType.LevelTextColor, right,
             () => Tap(Lm.levelTextColor.colorItems.First(i => Shown(i.text1, i.text2) != colourName())));
-        RightTwiceWithinASlide(Lm.levelTextColor, () => Tap(Lm.levelTextColor.colorItems.First(i => Shown(i.text1, i.text2) == colourName())),
+        RightTwiceWithinASlide(Lm.levelTextColor, right,
             () => Tap(Lm.levelTextColor.colorItems.First(i => Incoming(i.text1, i.text2) == colourName())),
             Lm.levelTextColor.colorItems.SelectMany(i => new[] { i.text1, i.text2 }).ToArray());
     }
@@ -288,10 +285,10 @@ public class LevelTests : HostTest
         LevelShapeCount shapes = Lm.levelShapeCount;
         Func<LevelShapeCountItem, int> count = group => group.GetComponentsInChildren<LevelShapeCountSubItem>().Count(s => s.IsShow());
         Func<string> result = () => (count(shapes.leftItem) + (shapes.addSubText.text == "+" ? 1 : -1) * count(shapes.rightItem)).ToString();
-        PlaysEasyAndNormal(LevelType.LevelShapeCount,
-            () => Tap(shapes.buttons.First(b => Shown(b.text1, b.text2) == result())),
+        Action right = () => Tap(shapes.buttons.First(b => Shown(b.text1, b.text2) == result()));
+        PlaysEasyAndNormal(LevelType.LevelShapeCount, right,
             () => Tap(shapes.buttons.First(b => Shown(b.text1, b.text2) != result())));
-        RightTwiceWithinASlide(shapes, () => Tap(shapes.buttons.First(b => Shown(b.text1, b.text2) == result())),
+        RightTwiceWithinASlide(shapes, right,
             () => Tap(shapes.buttons.First(b => Incoming(b.text1, b.text2) == result())),
             shapes.buttons.SelectMany(b => new[] { b.text1, b.text2 }).ToArray());
 

@@ -195,10 +195,7 @@ public class MenuFlowTests : HostTest
         Assert.False(LevelManager.Instance.IsLevelOpen(1));
 
         // The last level has no next level to skip to.
-        for (int i = 0; i < 39; i++)
-        {
-            LevelManager.Instance.UpdateLevelData(i, 0);
-        }
+        OpenAllLevels();
         Do("tap " + Result + "MainBtn");
         StartLevel(39);
         Do("tap Canvas/Levels/LevelOddEmoji/Grid/Tile1", "wait 61");
